@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class ADGGType : MonoBehaviour
+{
+    void Awake()
+    {
+
+    }
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    private void OnEnable()
+    {
+        this.Invoke("iv",0.01f);
+    }
+    private void iv()
+    {
+        
+      if (ADManager._instance.ggtype == 0)
+        {
+            this.gameObject.SetActive(false);
+        }
+       
+    }
+}
