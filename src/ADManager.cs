@@ -47,6 +47,7 @@ public class ADManager : MonoBehaviour
         if (_instance == null)
         {
             _instance = this;
+            if (cleanData) PlayerPrefs.DeleteAll();
         } else
         {
             Destroy(gameObject);
@@ -117,7 +118,7 @@ public class ADManager : MonoBehaviour
         if (!isGuoNei && hasInsert_Seconds)
         {
             insertcount += Time.unscaledDeltaTime;
-            if (insertcount >= inserttime)
+            if (insertcount >= hasInsert_Seconds_time)
             {
                 insertcount = 0;
                 showInsert();

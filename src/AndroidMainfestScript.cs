@@ -13,8 +13,8 @@ public class AndroidMainfestScript
     public string chinese_packageName = AndroidMainfestConfig.chinese_packageName;
     public string chinese_umentKey = AndroidMainfestConfig.chinese_umentKey;
     private static AndroidMainfestScript _instance;
-    private string fpath = System.Environment.CurrentDirectory + "\\Assets\\Plugins\\Android\\AndroidManifest.xml";
-    private string fpath1 = System.Environment.CurrentDirectory + "\\ProjectSettings\\ProjectSettings.asset";
+    private string fpath = Path.Combine(System.Environment.CurrentDirectory, "Assets", "Plugins", "Android", "AndroidManifest.xml");
+    private string fpath1 = Path.Combine(System.Environment.CurrentDirectory, "ProjectSettings", "ProjectSettings.asset");
     public static AndroidMainfestScript getInstance()
     {
         if (_instance == null)
@@ -88,7 +88,7 @@ public class AndroidMainfestScript
                         {
                             sArry[i] = sArry[i].Replace(ss[1], rpconent);
                         }
-                        else if(sArry[i]!="")
+                        else if (!ss[0].Equals("    Android"))
                         {
                             sArry[i] = sArry[i].Replace(ss[1], rpconent);
                         }
