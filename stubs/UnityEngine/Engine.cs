@@ -26,17 +26,17 @@ namespace UnityEngine
                 if (!b.started && b.gameObject.activeSelf && !b.destroyed)
                 {
                     b.started = true;
-                    Component.Call(b, "Start", BindingFlags.NonPublic | BindingFlags.Public);
+                    Component.Call(b, "Start");
                 }
             }
             foreach (MonoBehaviour b in Live())
             {
-                if (b.gameObject.activeSelf && !b.destroyed) Component.Call(b, "Update", BindingFlags.NonPublic | BindingFlags.Public);
+                if (b.gameObject.activeSelf && !b.destroyed) Component.Call(b, "Update");
             }
             foreach (var due in invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).ToList())
             {
                 invokes.Remove(due);
-                if (!due.target.destroyed) Component.Call(due.target, due.method, BindingFlags.NonPublic | BindingFlags.Public);
+                if (!due.target.destroyed) Component.Call(due.target, due.method);
             }
         }
 
@@ -193,12 +193,12 @@ namespace UnityEngine
             if (!awoken)
             {
                 awoken = true;
-                Call(this, "Awake", BindingFlags.NonPublic | BindingFlags.Public);
+                Call(this, "Awake");
             }
-            if (gameObject.activeSelf && !destroyed) Call(this, "OnEnable", BindingFlags.NonPublic | BindingFlags.Public);
+            if (gameObject.activeSelf && !destroyed) Call(this, "OnEnable");
         }
 
-        internal static bool Call(Component target, string method, BindingFlags visibility)
+        internal static bool Call(Component target, string method, BindingFlags visibility = BindingFlags.NonPublic | BindingFlags.Public)
         {
             MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | visibility, null, Type.EmptyTypes, null);
             m?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
