@@ -36,9 +36,9 @@ public static class Example
 
         GameObject ad = Make("ADManager", null);
         ad.AddComponent<ADManager>().Locale_area = (ADManager.gnhw)Enum.Parse(typeof(ADManager.gnhw), localeArea);
-        Transform canvas = Make("Canvas", ad).transform;
-        Make("Image", canvas.gameObject);
-        GameObject adTest = Make("ADTest", canvas.gameObject);
+        GameObject canvas = Make("Canvas", ad);
+        Make("Image", canvas);
+        GameObject adTest = Make("ADTest", canvas);
         Make("InsertTest", adTest);
         GameObject banner = new GameObject("bannerTest", typeof(RectTransform));
         ((RectTransform)Make(banner, adTest).transform).rect = new Rect { width = 640, height = 100 };
