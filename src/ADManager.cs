@@ -98,7 +98,7 @@ public class ADManager : MonoBehaviour
     }
     public void setTimeOut(System.Action acb,float time)
     {
-        times.Add(acb, time);
+        times[acb] = time;
     }
     void logo()
     {
@@ -135,8 +135,8 @@ public class ADManager : MonoBehaviour
             times[ac] -= Time.unscaledDeltaTime;
             if (times[list[i]] <= 0)
             {
-                list[i].Invoke();
                 times.Remove(list[i]);
+                list[i].Invoke();
             }
         }
     }
@@ -198,6 +198,7 @@ public class ADManager : MonoBehaviour
     public void showVideo(ADCallback adc, int index)
     {
         action = null;
+        falsecb = null;
         print("==showVideo==");
 
         ADIndex = index;
@@ -234,6 +235,7 @@ public class ADManager : MonoBehaviour
     {
         action = action1;
         this.falsecb = falsecb;
+        adcallback = null;
 
         if (ggtype == 0)
         {
