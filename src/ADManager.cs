@@ -82,7 +82,6 @@ public class ADManager : MonoBehaviour
         videoobj = transform.Find("Canvas").Find("ADTest").Find("videoTest").gameObject;
         entergameCenter = transform.Find("Canvas").Find("ADTest").Find("gameCenterDialog").gameObject;
 
-        float height = Screen.height;
         float bh = banerobj.GetComponent<RectTransform>().rect.height;
         banerobj.transform.position = new Vector3(banerobj.transform.position.x, 0+bh/2, banerobj.transform.position.z);
 
@@ -131,7 +130,6 @@ public class ADManager : MonoBehaviour
         for (int i = 0; i < list.Count; i++)
         {
             System.Action ac = list[i];
-            float time = times[list[i]];
             times[ac] -= Time.unscaledDeltaTime;
             if (times[list[i]] <= 0)
             {

@@ -54,29 +54,27 @@ public class AndroidMainfestScript
     public void ReplaceValue(string fpath, string bjStr, string bfStr, string afStr, string rpconent)
     {
         Debug.Log(rpconent);
-        string path = fpath;
-        if (File.Exists(path))//判断文件是否存在
+        if (File.Exists(fpath))//判断文件是否存在
         {
             //以行的形式读取文本
-            string[] sArry = File.ReadAllLines(path);
+            string[] sArry = File.ReadAllLines(fpath);
             for (int i = 0; i < sArry.Length; i++)
             {
                 if(sArry[i].Contains(bjStr))
                  sArry[i] = replace(sArry[i], bjStr,bfStr,afStr,rpconent);
             }
-            File.WriteAllLines(path, sArry);
+            File.WriteAllLines(fpath, sArry);
         }
     }
 
     public void ReplaceValue1(string fpath, string bjStr,  string fgf, string rpconent)
     {
         Debug.Log(rpconent);
-        string path = fpath;
         string res = "";
-        if (File.Exists(path))//判断文件是否存在
+        if (File.Exists(fpath))//判断文件是否存在
         {
             //以行的形式读取文本
-            string[] sArry = File.ReadAllLines(path);
+            string[] sArry = File.ReadAllLines(fpath);
             for (int i = 0; i < sArry.Length; i++)
             {
                 if(sArry[i].Contains(bjStr))
@@ -96,7 +94,7 @@ public class AndroidMainfestScript
                 }
                 res = sArry[i];
             }
-            File.WriteAllLines(path, sArry);
+            File.WriteAllLines(fpath, sArry);
         }
     }
 
@@ -109,10 +107,8 @@ public class AndroidMainfestScript
         string s3 = s2.Substring(0, index2+bfStr.Length);
         string s4 = s2.Substring(index2 + bfStr.Length, s2.Length - (index2 + bfStr.Length));
         int index3 = s4.IndexOf(afStr);
-        string s5 = s4.Substring(0, index3);
-        s5 = rpconent;
         string s6 = s4.Substring(index3, s4.Length - index3);
 
-        return s1+s3+s5+s6;
+        return s1+s3+rpconent+s6;
     }
 }

@@ -24,8 +24,6 @@ public class ShowVideo : MonoBehaviour
 			unlock = PlayerPrefs.GetInt("unlockedLevelIndex") + 1;
 			PlayerPrefs.SetInt("unlockedLevelIndex", unlock);
 
-			int i = PlayerPrefs.GetInt("unlockedLevelIndex");
-
 		}, null);
 	}
 }
