@@ -19,9 +19,9 @@ public class ADGGType : MonoBehaviour
     }
     private void OnEnable()
     {
-        this.Invoke("iv",0.01f);
+        this.Invoke("hideWithoutAds",0.01f);
     }
-    private void iv()
+    private void hideWithoutAds()
     {
         
       if (ADManager._instance.ggtype == 0)

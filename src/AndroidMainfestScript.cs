@@ -13,8 +13,8 @@ public class AndroidMainfestScript
     public string chinese_packageName = AndroidMainfestConfig.chinese_packageName;
     public string chinese_umentKey = AndroidMainfestConfig.chinese_umentKey;
     private static AndroidMainfestScript _instance;
-    private string fpath = Path.Combine(System.Environment.CurrentDirectory, "Assets", "Plugins", "Android", "AndroidManifest.xml");
-    private string fpath1 = Path.Combine(System.Environment.CurrentDirectory, "ProjectSettings", "ProjectSettings.asset");
+    private string manifestPath = Path.Combine(System.Environment.CurrentDirectory, "Assets", "Plugins", "Android", "AndroidManifest.xml");
+    private string settingsPath = Path.Combine(System.Environment.CurrentDirectory, "ProjectSettings", "ProjectSettings.asset");
     public static AndroidMainfestScript getInstance()
     {
         if (_instance == null)
@@ -30,25 +30,25 @@ public class AndroidMainfestScript
     ///读取文档操作
     public void init_pkg_value(string packageName, string umentKey)
     {
-        ReplaceValue(fpath, "Package_Name", "android:value=\"", "\"", packageName);
-        ReplaceValue(fpath, "UMENG_APPKEY", "android:value=\"", "\"", umentKey);
+        ReplaceValue(manifestPath, "Package_Name", "android:value=\"", "\"", packageName);
+        ReplaceValue(manifestPath, "UMENG_APPKEY", "android:value=\"", "\"", umentKey);
         if (islandscape)
         {
-            ReplaceValue(fpath, "android:screenOrientation", "\"", "\"", "landscape");
+            ReplaceValue(manifestPath, "android:screenOrientation", "\"", "\"", "landscape");
         }else
         {
-            ReplaceValue(fpath, "android:screenOrientation", "\"", "\"", "portrait");
+            ReplaceValue(manifestPath, "android:screenOrientation", "\"", "\"", "portrait");
         }
         
     }
 
     public void init_pkg_value1(string gamename, string company, string pacakagename)
     {
-        ReplaceValue1(fpath1, "companyName", ": ",  company);
-        ReplaceValue1(fpath1, "productName", ": ", gamename);
-        ReplaceValue1(fpath1, "    Android:", ": ", pacakagename);
-        ReplaceValue1(fpath1, "bundleVersion", ": ", "1.0");
-        ReplaceValue1(fpath1, "AndroidBundleVersionCode", ": ", "1");
+        ReplaceValue1(settingsPath, "companyName", ": ",  company);
+        ReplaceValue1(settingsPath, "productName", ": ", gamename);
+        ReplaceValue1(settingsPath, "    Android:", ": ", pacakagename);
+        ReplaceValue1(settingsPath, "bundleVersion", ": ", "1.0");
+        ReplaceValue1(settingsPath, "AndroidBundleVersionCode", ": ", "1");
     }
 
     public void ReplaceValue(string fpath, string bjStr, string bfStr, string afStr, string rpconent)
@@ -70,7 +70,7 @@ public class AndroidMainfestScript
     public void ReplaceValue1(string fpath, string bjStr,  string fgf, string rpconent)
     {
         Debug.Log(rpconent);
-        string res = "";
+        string previousLine = "";
         if (File.Exists(fpath))//判断文件是否存在
         {
             //以行的形式读取文本
@@ -82,7 +82,7 @@ public class AndroidMainfestScript
                     string[] ss = Regex.Split(sArry[i], fgf, RegexOptions.IgnoreCase);
                     if (ss.Length > 1)
                     {
-                        if (ss[0].Equals("    Android")&& res.Contains("applicationIdentifier"))
+                        if (ss[0].Equals("    Android")&& previousLine.Contains("applicationIdentifier"))
                         {
                             sArry[i] = sArry[i].Replace(ss[1], rpconent);
                         }
@@ -92,7 +92,7 @@ public class AndroidMainfestScript
                         }
                     }
                 }
-                res = sArry[i];
+                previousLine = sArry[i];
             }
             File.WriteAllLines(fpath, sArry);
         }

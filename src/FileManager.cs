@@ -29,9 +29,9 @@ public class FileManager : MonoBehaviour
                 if (!addht.ContainsKey(s) && !IsNumeric(s))
                 {
                     addht.Add(s, "");
-                    string s111 = "{\"1.0\",\"\",\"" + s + "\"},";
+                    string line = "{\"1.0\",\"\",\"" + s + "\"},";
 
-                    WriteFile(Path, s111);
+                    WriteFile(Path, line);
                 }
 
             }

@@ -9,15 +9,15 @@ public class InertEnable : MonoBehaviour
         intime++;
         if (isdelay)
         {
-            Invoke("iv", 0.01f);
+            Invoke("showInsert", 0.01f);
         }else
         {
-            iv();
+            showInsert();
         }
        
     }
 
-    private void iv()
+    private void showInsert()
     {
         print(gameObject.name + "==onenable"+ intime); 
         if (intime> ADManager._instance.startAdtime)
