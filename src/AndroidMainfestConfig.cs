@@ -1,4 +1,3 @@
-using UnityEngine;
 public class AndroidMainfestConfig
 {
     public static bool islandscape = true;
@@ -9,8 +8,4 @@ public class AndroidMainfestConfig
     public static string chinese_productName = "撞车模拟器2";
     public static string chinese_packageName = "com.misatra.zcmnq2";
     public static string chinese_umentKey = "YOUR_UMENG_APPKEY";
-
-    public AndroidMainfestConfig()
-    {
-    }
 }
